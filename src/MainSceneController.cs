@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker controller for the main scene; it adds nothing to MSSceneController.
+/// </summary>
+public class MainSceneController : MSSceneController
+{
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Inherits the default back handling: Escape closes the top panel, or quits the app.
+/// </summary>
+public class SplashSceneUIController : MSUIController
+{
+
+}
