@@ -221,11 +221,12 @@ public partial class Tests
 		blocks = Field("blocks");
 		float timeLeft = TimeLeft();
 		(blocks[0] == 'L' ? (Action)Scenes.game.OnLeftButtonClicked : Scenes.game.OnRightButtonClicked)();
+		Scenes.Wait(0.05f);
 		Scenes.game.OnLeftButtonClicked();
 		Scenes.game.OnRightButtonClicked();
 		Scenes.Wait(0.25f);
 		Assert.StartsWith(blocks.Substring(1), Field("blocks"));
-		Assert.InRange(timeLeft - TimeLeft(), 0.2f, 0.3f);
+		Assert.InRange(timeLeft - TimeLeft(), 0.25f, 0.35f);
 	}
 
 	[Fact]
