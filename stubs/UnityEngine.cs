@@ -47,6 +47,7 @@ namespace UnityEngine
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			GameObject copy = source.Clone(null);
 			copy.asset = false;
+			copy.name += "(Clone)";
 			if (copy.activeInHierarchy)
 			{
 				Host.Send(copy, true);
@@ -153,7 +154,7 @@ namespace UnityEngine
 
 		internal GameObject Clone(Transform parent)
 		{
-			GameObject copy = new GameObject(name + "(Clone)", true, Type.EmptyTypes) { _active = _active };
+			GameObject copy = new GameObject(name, true, Type.EmptyTypes) { _active = _active };
 			copy.transform.parent = parent;
 			copy.transform.localPosition = transform.localPosition;
 			foreach (Component source in components.Skip(1))
