@@ -354,7 +354,7 @@ namespace UnityEngine
 			time += deltaTime;
 			Time.deltaTime = deltaTime;
 			keysUp = keys;
-			List<MonoBehaviour> behaviours = objects.SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
+			List<MonoBehaviour> behaviours = Behaviours();
 			foreach (MonoBehaviour behaviour in behaviours)
 			{
 				if (!behaviour.started && Live(behaviour))
@@ -393,6 +393,11 @@ namespace UnityEngine
 			{
 				Load(levelToLoad);
 			}
+		}
+
+		internal static List<MonoBehaviour> Behaviours()
+		{
+			return objects.SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
 		}
 
 		private static bool Live(MonoBehaviour behaviour)
@@ -514,7 +519,7 @@ namespace UnityEngine
 
 		public static void Quit()
 		{
-			foreach (MonoBehaviour behaviour in Host.objects.SelectMany(go => go.components).OfType<MonoBehaviour>().ToList())
+			foreach (MonoBehaviour behaviour in Host.Behaviours())
 			{
 				behaviour.Send("OnApplicationQuit");
 			}

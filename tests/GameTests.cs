@@ -60,7 +60,7 @@ public partial class Tests
 
 	static string Field(string name)
 	{
-		return Scenes.Status().Split(" | ").Select(field => field + " ").First(field => field.StartsWith(name + " ")).Substring(name.Length + 1).Trim();
+		return Scenes.Status().Split(" | ").First(field => field.StartsWith(name + " ")).Substring(name.Length + 1);
 	}
 
 	static float TimeLeft()
