@@ -36,6 +36,13 @@ public class MSSingleton<T> : MSBehaviour where T : MSBehaviour
 		{
 			_instance = this as T;
 		}
+		else if (_instance != this)
+		{
+			// A copy in a reloaded scene goes, and the kept instance stays the only one.
+			Destroy(gameObject);
+
+			return;
+		}
 
 		DontDestroyOnLoad(gameObject);
 

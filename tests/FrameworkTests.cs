@@ -190,5 +190,9 @@ public partial class Tests
 		Assert.Same(placed, MSSingleton<FirstSingleton>.instance);
 		Assert.Same(created, MSSingleton<SecondSingleton>.instance);
 		Assert.True(placed != null && created != null);
+		Host.scenes["SingletonScene"] = () => new GameObject("Placed", typeof(FirstSingleton));
+		Load("SingletonScene");
+		Assert.Same(placed, MSSingleton<FirstSingleton>.instance);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(FirstSingleton)));
 	}
 }
