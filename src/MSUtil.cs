@@ -109,7 +109,7 @@ public class MSUtil
 		// download is done.
 		if (filePath.Contains("://"))
 		{
-			WWW www = new WWW(filePath);
+			using WWW www = new WWW(filePath);
 
 			while (!www.isDone) { }
 
@@ -123,7 +123,7 @@ public class MSUtil
 	
 	public static void CopyFileToPath(string sourceFile, string destinationPath)
 	{
-		WWW www = new WWW(sourceFile);
+		using WWW www = new WWW(sourceFile);
 		
 		while (!www.isDone) { }
 		

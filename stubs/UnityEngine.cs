@@ -696,7 +696,7 @@ namespace UnityEngine
 	{
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public bool isDone = true;
 		public byte[] bytes;
@@ -709,6 +709,11 @@ namespace UnityEngine
 			{
 				bytes = File.ReadAllBytes(uri.LocalPath);
 			}
+		}
+
+		public void Dispose()
+		{
+			bytes = null;
 		}
 	}
 
