@@ -42,8 +42,8 @@ public class GameSceneController : MSSceneController
 
 		_best = ObscuredPrefs.GetInt(GameSettings.BestScoreKey, 0);
 		_isTutorialCompleted = ObscuredPrefs.GetBool(GameSettings.TutorialCompletedKey, false);
-		_score = (ObscuredInt)0;
-		_miss = (ObscuredInt)0;
+		_score = 0;
+		_miss = 0;
 		// Only the field is reset here. OnEnter writes the label directly, so the first frame
 		// shows "20" rather than "20.00".
 		_timeLeft = 20f;  // Always set to 20 seconds
