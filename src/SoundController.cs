@@ -88,7 +88,7 @@ public class SoundController : MSSingleton<SoundController>
 			AudioObject audio = AudioController.GetCurrentMusic();
 
 			// Starts the track only when no music is current or a different track is playing.
-			if (audio == null || (audio != null && audio.audioID.CompareTo(music) != 0))
+			if (audio == null || audio.audioID.CompareTo(music) != 0)
 			{
 				AudioController.PlayMusic(music);
 			}
